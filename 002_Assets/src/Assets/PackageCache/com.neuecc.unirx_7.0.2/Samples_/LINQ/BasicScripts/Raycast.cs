@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RoadTrapDisable : MonoBehaviour
+{
+	public TrapTypeID m_trapID;
+}

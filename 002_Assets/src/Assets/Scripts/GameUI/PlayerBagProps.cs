@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayerBagProps : MonoBehaviour 
+{
+
+	// 
+	// 联动 参考 - class : Props ; GameObject 
+	//
+	public UISprite[] bagProps;	
+
+}

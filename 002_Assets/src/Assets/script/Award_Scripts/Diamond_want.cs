@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Diamond_want : MonoBehaviour {
+
+    public int Diamonds_want;   
+}

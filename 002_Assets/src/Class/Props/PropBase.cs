@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PropBase : MonoBehaviour 
+{
+    public PropTypeID m_id;
+    
+    public virtual void PropFunction()
+    {
+        
+    }
+}

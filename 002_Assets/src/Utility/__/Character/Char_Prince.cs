@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Char_Prince : Character {
+
+    public Char_Prince(int level, int starPrice, int diamondPrice, int RMBPrice, float addStarRate, float addScoreRate, float getPropRate, float getDiamondRate)
+        : base(level, starPrice, diamondPrice, RMBPrice, addStarRate, addScoreRate, getPropRate, getDiamondRate)
+    { 
+        
+    }
+
+    public override void PropFunc()
+    {
+        Debug.Log("PropFunc_Prince");
+    }
+}
