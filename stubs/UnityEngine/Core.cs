@@ -326,6 +326,7 @@ namespace UnityEngine
 		}
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
+		public void Rotate(Vector3 axis, float angle) { m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis); }
 		public void Rotate(Vector3 eulerAngles, Space relativeTo)
 		{
 			Quaternion r = Quaternion.Euler(eulerAngles);

@@ -67,7 +67,7 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-		static Quaternion AngleAxis(float degrees, Vector3 axis)
+		public static Quaternion AngleAxis(float degrees, Vector3 axis)
 		{
 			float h = degrees * Mathf.Deg2Rad * 0.5f, s = (float)Math.Sin(h);
 			axis = axis.normalized;

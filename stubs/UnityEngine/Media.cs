@@ -26,6 +26,7 @@ namespace UnityEngine
 		public void Play(string stateName, int layer, float normalizedTime) { m_State = stateName; m_Since = Time.time - normalizedTime; }
 		public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
 		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName); }
+		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			return new AnimatorStateInfo { m_Name = m_State, normalizedTime = (Time.time - m_Since) * speed };

@@ -8,7 +8,7 @@ public class SusanDBManager {
     private static MySqlConnection dbConnection;
 	
 	
-    private static string host= "172.17.73.74";
+    private static string host= Environment.GetEnvironmentVariable("SUSAN_DB_HOST") ?? "172.17.73.74";
     private static string id= "root";
     private static string pwd= "YOUR_DB_PASSWORD";
     private static string database= "db_susanrun";

@@ -7,7 +7,7 @@ public class Test : MonoBehaviour {
 public class TestWeb : MonoBehaviour
 {
 	public UILabel label;
-	string comd_Base = "http://score-service.example/json";
+	string comd_Base = System.Environment.GetEnvironmentVariable("SCORE_SERVER_URL") ?? "http://score-service.example/json";
 	string comd_Select = "/select";
 	string comd_Insert = "/insert?name=testplayer&score=";
 	

@@ -92,6 +92,9 @@ public class PlayerProperty : MonoBehaviour {
 	}
 
 	public float PropRateAdd{
+		get{ 
+			return m_fMorePropRate;
+		}
 			set{ 
 			m_fMorePropRate=value;
 		}

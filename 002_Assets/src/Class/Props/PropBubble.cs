@@ -84,7 +84,7 @@ public class PropBubble : PropBase
 				if (go_UIRoot != null)
 				{
 					Vector3 pos = world2NGUIPos(m_thisTrans.position);
-					PropHouseShowPropsBag propBag = FindObjectOfType<PropHouseShowPropsBag>();
+					PlayerBagProps propBag = FindObjectOfType<PlayerBagProps>();
 					Vector3 propBagPos = propBag.getPropBagPos(UserProperty.getInstance().NextPropBagIndex);
 					PropAutoCollect_NGUI.Begin(go_UIRoot.gameObject, go_Prop, pos, propBagPos, 0.5f);
 				}

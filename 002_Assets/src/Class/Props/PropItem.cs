@@ -55,7 +55,7 @@ public class PropItem : PropBase
 			{
 				items[i].PropBagIndex = items[i].PropBagIndex - 1;
 				TweenPosition tp = items[i].gameObject.GetComponent<TweenPosition>();
-				PropHouseShowPropsBag propBag = FindObjectOfType<PropHouseShowPropsBag>();
+				PlayerBagProps propBag = FindObjectOfType<PlayerBagProps>();
 				if (tp != null)
 				{
 					Vector3 curPos = tp.to;

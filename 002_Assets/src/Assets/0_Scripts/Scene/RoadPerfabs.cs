@@ -175,7 +175,7 @@ public class RoadPerfabs : MonoBehaviour
     public void CreateBubble(Transform trans)
     {
 		float percentForPet = (float)Random.Range(0, 100);
-        float percentForProp = UserProperty.getInstance().CurCharacter.GetPropRate * 100;
+        float percentForProp = (UserProperty.getInstance().CurCharacter.GetPropRate + PlayerManager.m_csPlayerProperty.PropRateAdd) * 100;
         if (percentForPet < percentForProp)
         {
             int indexRandom = Random.Range(0, m_arrPfbBubble.Length);
@@ -193,7 +193,7 @@ public class RoadPerfabs : MonoBehaviour
                     go.transform.position = new Vector3(-10, -10, -100);
                 }
             }
-            else if (pet == EPropPet.House)
+            else if (pet == EPropPet.Hercules)
             {
                 if (propId == PropTypeID.Hat)
                 {

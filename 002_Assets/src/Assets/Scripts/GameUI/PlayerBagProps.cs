@@ -8,4 +8,8 @@ public class PlayerBagProps : MonoBehaviour
 	//
 	public UISprite[] bagProps;	
 
+	public Vector3 getPropBagPos(int index)
+	{
+		return bagProps[index].transform.position;
+	}
 }

@@ -28,6 +28,8 @@ public class PlayerInitManager : MonoBehaviour
 		
 		if(!GameObject.FindWithTag("Player"))
 			SpawnCharacter(trans_SpawnCharacter);
+		if(UserProperty.getInstance().IsNewFish)
+			Instantiate(pfb_NewFishGuider);
 	}
 	void SpawnCharacter(Transform trans_Spawn)
 	{

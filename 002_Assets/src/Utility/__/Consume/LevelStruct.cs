@@ -33,7 +33,7 @@ public class LevelStruct {
         { return false; }
 
         //依据策划公式计算升级所需星星数目
-        m_NeedStar = Get_NeedStar(isPet,i_Level);
+        m_NeedStar = Get_NeedStar(isPet,i_Level + 1);
 
         //花费星星
         UserProperty user = UserProperty.getInstance();

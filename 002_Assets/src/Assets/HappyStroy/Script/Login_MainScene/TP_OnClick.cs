@@ -268,7 +268,7 @@ public class TP_OnClick : MonoBehaviour {
 		m_Award_UISprite.spriteName = "Pet";
 		m_Pet = (Pet_Probability)Calculate_Probability(Random.Range(0, 55), 15, 30, 55);
 		if(m_Pet == Pet_Probability.p_Hercules){
-			if(UserProperty.getInstance().hasCharacter(EPropCharacter.SnowWhite)){
+			if(UserProperty.getInstance().hasPet(EPropPet.Hercules)){
 				m_Award_UISprite.spriteName = "Star";
 				m_Award_UILabel.text = "兑换星星 X 6240";
 				
@@ -286,7 +286,7 @@ public class TP_OnClick : MonoBehaviour {
 
 			}
 		}else if(m_Pet == Pet_Probability.p_GoldenWing){
-			if(UserProperty.getInstance().hasCharacter(EPropCharacter.SnowWhite)){
+			if(UserProperty.getInstance().hasPet(EPropPet.GoldenWing)){
 				m_Award_UISprite.spriteName = "Diamond";
 				m_Award_UILabel.text = "兑换魔钻 X 130";
 				
@@ -303,7 +303,7 @@ public class TP_OnClick : MonoBehaviour {
 
 			}
 		}else if(m_Pet == Pet_Probability.p_GodBird){
-			if(UserProperty.getInstance().hasCharacter(EPropCharacter.SnowWhite)){
+			if(UserProperty.getInstance().hasPet(EPropPet.GodBird)){
 				m_Award_UISprite.spriteName = "Diamond";
 				m_Award_UILabel.text = "兑换魔钻 X 260";
 				
@@ -326,7 +326,7 @@ public class TP_OnClick : MonoBehaviour {
 		m_Pet_Clip = (Pet_Clip_Probability)Calculate_Probability(Random.Range(0, 55), 15, 30, 55);
 		//如果是大力士碎片
 		if(m_Pet_Clip == Pet_Clip_Probability.p_Hercules_Clip){
-			if(UserProperty.getInstance().hasCharacter(EPropCharacter.SnowWhite)){
+			if(UserProperty.getInstance().hasPet(EPropPet.Hercules)){
 				m_Award_UISprite.spriteName = "Star";
 				m_Award_UILabel.text = "兑换星星 X 624";
 				
@@ -343,7 +343,7 @@ public class TP_OnClick : MonoBehaviour {
 				}
 			}
 		}else if(m_Pet_Clip == Pet_Clip_Probability.p_GoldenWing_Clip){
-			if(UserProperty.getInstance().hasCharacter(EPropCharacter.SnowWhite)){
+			if(UserProperty.getInstance().hasPet(EPropPet.GoldenWing)){
 				m_Award_UISprite.spriteName = "Diamond";
 				m_Award_UILabel.text = "兑换魔钻 X 13";
 				
@@ -360,7 +360,7 @@ public class TP_OnClick : MonoBehaviour {
 				}
 			}
 		}else if(m_Pet_Clip == Pet_Clip_Probability.p_GodBird_Clip){
-			if(UserProperty.getInstance().hasCharacter(EPropCharacter.SnowWhite)){
+			if(UserProperty.getInstance().hasPet(EPropPet.GodBird)){
 				m_Award_UISprite.spriteName = "Diamond";
 				m_Award_UILabel.text = "兑换魔钻 X 26";
 				

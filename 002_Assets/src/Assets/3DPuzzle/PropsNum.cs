@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PropsNum : MonoBehaviour {
+
+	public UILabel[] m_csPropsNumUILables;
+}

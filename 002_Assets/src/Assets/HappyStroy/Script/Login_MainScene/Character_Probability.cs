@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum Character_Probability
+{
+	p_IdeaMore = 0,
+	p_SnowWhite,
+}

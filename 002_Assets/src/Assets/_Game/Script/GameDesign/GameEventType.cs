@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum GameEventType
+{
+    Game_Normal = 0,
+    Game_Over,
+    Game_Safe,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum TrapEventType
+{
+    Trap_Normal = 0,
+    Trap_Safe,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum PayFor
+{
+	Star = 0,
+	Diamond,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum Button_State
+{
+    Unget = 0,
+    Get,
+    Got,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum ECloseViewType
+{
+    Forest = 0,
+    Snow = 1,
+}

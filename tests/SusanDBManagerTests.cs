@@ -1,0 +1,29 @@
+using System;
+using Xunit;
+
+// Needs a MariaDB with the schema and user of .ci/mariadb.sh.
+public class SusanDBManagerTests
+{
+    public SusanDBManagerTests()
+    {
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SUSAN_DB_HOST")))
+            Environment.SetEnvironmentVariable("SUSAN_DB_HOST", "127.0.0.1");
+    }
+
+    [Fact]
+    public void MaxScoreIsHighestInsertedAndReconnectsAfterDestroy()
+    {
+        SusanDBManager db = SusanDBManager.Instance();
+        int top = Math.Max(db.MaxScore, 0) + 1000;   // above anything already stored
+        db.InsertScore(top - 500);
+        db.InsertScore(top);
+        db.InsertScore(top - 1);
+        Assert.Equal(top, db.MaxScore);
+
+        SusanDBManager.Destroy();
+        SusanDBManager again = SusanDBManager.Instance();
+        Assert.NotSame(db, again);
+        Assert.Equal(top, again.MaxScore);
+        SusanDBManager.Destroy();
+    }
+}
