@@ -16,6 +16,8 @@ public abstract class GameTest : IDisposable
 	{
 		Directory.CreateDirectory(ProfileDir);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", ProfileDir);
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SUSAN_DB_HOST")))
+			Environment.SetEnvironmentVariable("SUSAN_DB_HOST", "127.0.0.1");
 		Host.Reset();
 		Host.Output = line => Output.WriteLine(line);
 		ResetStatics(typeof(UserProperty).Assembly);
@@ -29,8 +31,18 @@ public abstract class GameTest : IDisposable
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+			if (t.TypeInitializer != null) RerunInitializer(t.TypeInitializer);
 		}
+	}
+
+	// ConstructorInfo.Invoke runs a type initializer only once per process: call its body directly.
+	static void RerunInitializer(ConstructorInfo cctor)
+	{
+		System.Reflection.Emit.DynamicMethod m = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, cctor.DeclaringType.Module, true);
+		System.Reflection.Emit.ILGenerator il = m.GetILGenerator();
+		il.Emit(System.Reflection.Emit.OpCodes.Call, cctor);
+		il.Emit(System.Reflection.Emit.OpCodes.Ret);
+		m.Invoke(null, null);
 	}
 
 	/// <summary>Starts the host on the menu and runs the commands; returns what they printed.</summary>

@@ -2,14 +2,8 @@ using System;
 using Xunit;
 
 // Needs a MariaDB with the schema and user of .ci/mariadb.sh.
-public class SusanDBManagerTests
+public class SusanDBManagerTests : GameTest
 {
-    public SusanDBManagerTests()
-    {
-        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SUSAN_DB_HOST")))
-            Environment.SetEnvironmentVariable("SUSAN_DB_HOST", "127.0.0.1");
-    }
-
     [Fact]
     public void MaxScoreIsHighestInsertedAndReconnectsAfterDestroy()
     {

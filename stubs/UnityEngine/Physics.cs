@@ -17,10 +17,12 @@ namespace UnityEngine
 		protected Bounds BoxBounds(Vector3 center, Vector3 size)
 		{
 			Vector3 lo = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), hi = -lo;
+			Vector3 position = transform.position, scale = transform.lossyScale;
+			Quaternion rotation = transform.rotation;
 			for (int i = 0; i < 8; i++)
 			{
 				Vector3 corner = center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
-				Vector3 p = transform.TransformPoint(corner);
+				Vector3 p = position + rotation * Vector3.Scale(scale, corner);
 				lo = Vector3.Min(lo, p);
 				hi = Vector3.Max(hi, p);
 			}
@@ -49,7 +51,23 @@ namespace UnityEngine
 		public Vector3 center;
 		public override Bounds bounds { get { return BoxBounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); } }
 
-		public void Move(Vector3 motion) { transform.position += motion; }
+		// As in Unity, the controller stands on solid colliders: a move down stops on the top of a
+		// non-trigger collider under its footprint that its bottom was above.
+		public void Move(Vector3 motion)
+		{
+			if (motion.y < 0f)
+			{
+				Bounds b = bounds;
+				foreach (Collider c in Physics.Solids())
+				{
+					if (c == this || c is CharacterController) continue;
+					Bounds o = c.bounds;
+					if (o.max.x <= b.min.x || o.min.x >= b.max.x || o.max.z <= b.min.z || o.min.z >= b.max.z) continue;
+					if (o.max.y <= b.min.y + 1e-4f && b.min.y + motion.y < o.max.y) motion.y = Math.Min(0f, o.max.y - b.min.y);
+				}
+			}
+			transform.position += motion;
+		}
 		public bool SimpleMove(Vector3 speed) { transform.position += speed * Time.deltaTime; return isGrounded; }
 
 		// A short ray down from the bottom of the capsule.
@@ -78,8 +96,11 @@ namespace UnityEngine
 
 		static IEnumerable<Collider> Colliders()
 		{
-			return Host.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.m_Components).OfType<Collider>().Where(c => c.enabled);
+			return Host.s_Objects.Where(g => g.m_Components.Exists(c => c is Collider)).ToArray()
+				.Where(g => Host.InScene(g) && g.activeInHierarchy).SelectMany(g => g.m_Components).OfType<Collider>().Where(c => c.enabled);
 		}
+
+		internal static IEnumerable<Collider> Solids() { return Colliders().Where(c => !c.isTrigger); }
 
 		// Every enabled collider in the mask that the ray enters within distance, nearest first.
 		// As in Unity, a collider the ray starts inside is not hit.
@@ -134,9 +155,10 @@ namespace UnityEngine
 		{
 			Collider[] all = Colliders().ToArray();
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+			Dictionary<Collider, Bounds> bounds = all.Where(c => c.isTrigger || c is CharacterController).ToDictionary(c => c, c => c.bounds);
 			foreach (CharacterController cc in all.OfType<CharacterController>())
 				foreach (Collider trigger in all.Where(c => c.isTrigger && c.gameObject != cc.gameObject))
-					if (cc.bounds.Intersects(trigger.bounds))
+					if (bounds[cc].Intersects(bounds[trigger]))
 						now.Add(new KeyValuePair<Collider, Collider>(cc, trigger));
 			foreach (KeyValuePair<Collider, Collider> pair in now)
 			{

@@ -446,10 +446,10 @@ public class UpLevel : MonoBehaviour {
 
 	// 点击升级按钮
 	public void UpLevel_OnClick() {
-		if (LevelLimit(m_Current_PetID)){
+		if (m_isPet && LevelLimit(m_Current_PetID)){
 			Update_Proprety ();
 		}
-		else if( LevelLimit(m_Current_PlayerID)){
+		else if(!m_isPet && LevelLimit(m_Current_PlayerID)){
 			Update_Proprety ();
 		}
 		else {

@@ -10,16 +10,13 @@ public class Award_Close : MonoBehaviour {
 
     public void Close_OnClick()
     {
-        if (!UserProperty.getInstance().IsVIP)
+        if (!UserProperty.getInstance().IsVIP && PlayerProperty.LevelCounter > 0)
         {
-            if (PlayerProperty.LevelCounter > 0)
-            {
-                m_GitfPacks_GamObject.SetActive(true);
-            }
-            else
-            {
-                m_Choose_GameObject.SetActive(true);
-            }
+            m_GitfPacks_GamObject.SetActive(true);
+        }
+        else
+        {
+            m_Choose_GameObject.SetActive(true);
         }
         m_Close_GameObject.SetActive(false);
     }

@@ -56,7 +56,6 @@ public class RoadTileEvent : MonoBehaviour
     //Logic
     static void EventSwitch(ref RoadTileEventStruct res)
     {
-        EventCounter();
         switch (m_eventType)
         {
             case RoadTileEventType.RoadTile_Normal:
@@ -71,6 +70,7 @@ public class RoadTileEvent : MonoBehaviour
                 }
                 break;
         }
+        EventCounter();
     }
 
     static void EventCounter()

@@ -49,7 +49,6 @@ public class StarEvent : MonoBehaviour
     //Logic
     static void EventSwitch(ref StarEventStruct ses)
     {
-        EventCounter();
         switch (m_eventType)
         {
             case StarEventType.Star_Normal:
@@ -64,6 +63,7 @@ public class StarEvent : MonoBehaviour
                 }
                 break;
         }
+        EventCounter();
     }
 
     static void EventCounter()

@@ -34,7 +34,6 @@ public class TrapEvent : MonoBehaviour
     //Logic
     static void EventSwitch(ref TrapEventStruct tes)
     {
-        EventCounter();
         switch (m_eventType)
         {
             case TrapEventType.Trap_Normal:
@@ -49,6 +48,7 @@ public class TrapEvent : MonoBehaviour
                 }
                 break;
         }
+        EventCounter();
     }
 
     static void EventCounter()

@@ -5,7 +5,7 @@ using LitJson;
 
 public class WebManager : MonoBehaviour
 {
-    private static readonly string serverPath = System.Environment.GetEnvironmentVariable("SCORE_SERVER_URL") ?? "http://scores.example/json";
+    private static string serverPath = System.Environment.GetEnvironmentVariable("SCORE_SERVER_URL") ?? "http://scores.example/json";
 
     private static WebManager m_Instance = null;
     private const int MAX_SCORE_NUM = 5;
