@@ -488,6 +488,7 @@ public static class GameScene
 					TrapHugeRock rock = t.AddComponent<TrapHugeRock>();
 					rock.m_trsHugeRock = mesh.transform;
 					rock.m_lmRaycastMask = GroundMask;
+					rock.m_fRollSpeed = 20f;
 					box.center = new Vector3(0f, 0f, 0f);
 					trap = rock;
 					break;

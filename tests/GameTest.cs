@@ -54,7 +54,7 @@ public abstract class GameTest : IDisposable
 		return Output.ToString().Substring(from);
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		Host.Output = Console.WriteLine;
 		try { Directory.Delete(ProfileDir, true); } catch (IOException) { }

@@ -79,6 +79,7 @@ public class PlayerCtrl : CharacterCtrlBase
 	//死亡复活
 	public void revive(){
 		this.m_bDead = false;
+		EventManager.SetGameEvent(GameEventType.Game_Normal);
 		this.m_uiCtrl.Revice ();
 		this.m_thisTrans.position=new Vector3(-25.9f,20f,0);
 		enter_TouchGround ();
@@ -270,6 +271,7 @@ public class PlayerCtrl : CharacterCtrlBase
 	public void Dead ()
 	{
 		PlayerManager.m_csPlayerProperty.GameDieFunc(); //激活死亡状态道具
+		EventManager.SetGameEvent(GameEventType.Game_Over);
 
 		this.m_bDead=true;
 		this.m_fxCtrl.SpeedUpEffect (false);
