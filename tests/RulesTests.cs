@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -11,23 +10,6 @@ using Xunit;
 public class RulesTests : GameTest
 {
 	static UserProperty User { get { return UserProperty.getInstance(); } }
-
-	public RulesTests() { RerunStaticInitializers(); }
-
-	// GameTest's reset nulls the static fields, but on .NET 10 TypeInitializer.Invoke does not run
-	// an initializer a second time: call each one again from a method of its own.
-	static void RerunStaticInitializers()
-	{
-		foreach (Type t in typeof(UserProperty).Assembly.GetTypes())
-			if (t.TypeInitializer != null && !t.IsGenericTypeDefinition)
-			{
-				DynamicMethod dm = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
-				ILGenerator il = dm.GetILGenerator();
-				il.Emit(OpCodes.Call, t.TypeInitializer);
-				il.Emit(OpCodes.Ret);
-				dm.Invoke(null, null);
-			}
-	}
 
 	// A component on its own object, with every UILabel and UISprite field it shows given one.
 	static T Panel<T>() where T : Component
@@ -185,6 +167,7 @@ public class RulesTests : GameTest
 	[Fact]
 	public void ProfileWrittenIsReadBackByAFreshGame()
 	{
+		GameXmlReader.getInstance();                         // the profile file exists before the changes
 		UserProperty u = User;
 		u.StarCount = 123456;
 		u.DiamondCount = 78;
@@ -196,7 +179,7 @@ public class RulesTests : GameTest
 		u.IsNewFish = false;
 		u.AddProp(PropTypeID.Hat);
 		u.AllProps[4, 1] = 9;
-		u.addCharacterChip(EPropCharacter.IdeaMore, 3);
+		u.addCharacterChip(EPropCharacter.SnowWhite, 3);
 		u.unlockPet(EPropPet.GodBird);
 		u.promotePet(EPropPet.GodBird);
 		int stars = u.StarCount;
@@ -204,7 +187,6 @@ public class RulesTests : GameTest
 
 		typeof(GameTest).GetMethod("ResetStatics", BindingFlags.NonPublic | BindingFlags.Static)
 			.Invoke(null, new object[] { typeof(UserProperty).Assembly });
-		RerunStaticInitializers();
 		Assert.Equal(0, User.StarCount);
 
 		UserProperty r = GameXmlReader.getInstance().readUserProperty();
@@ -219,8 +201,8 @@ public class RulesTests : GameTest
 		Assert.Equal(new[] { (int)PropTypeID.Hat, -1, -1, -1 }, r.BagPorps);
 		Assert.Equal(5, r.AllProps[4, 0]);
 		Assert.Equal(9, r.AllProps[4, 1]);
-		Assert.Equal(3, r.characterChipNum(EPropCharacter.IdeaMore));
-		Assert.False(r.hasCharacter(EPropCharacter.IdeaMore));
+		Assert.Equal(3, r.characterChipNum(EPropCharacter.SnowWhite));
+		Assert.False(r.hasCharacter(EPropCharacter.SnowWhite));
 		Assert.True(r.hasCharacter(EPropCharacter.Susan));
 		Assert.True(r.hasPet(EPropPet.GodBird));
 		Assert.Equal(1, r.currentPet_Level(EPropPet.GodBird));
