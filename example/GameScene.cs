@@ -9,7 +9,7 @@ using static SceneKit;
 public static class GameScene
 {
 	// Layers: the ground rays hit Ground; taps (PlayerProps.layerMask) hit Traps, Stars and Bubbles.
-	public const int UILayer = 5, GroundLayer = 8, TrapLayer = 9, StarLayer = 10, BubbleLayer = 11, PlayerLayer = 12;
+	public const int IgnoreRaycastLayer = 2, UILayer = 5, GroundLayer = 8, TrapLayer = 9, StarLayer = 10, BubbleLayer = 11, PlayerLayer = 12;
 	const int GroundMask = 1 << GroundLayer;
 	public const float TileLength = 60f;
 	static readonly Quaternion Facing = Quaternion.Euler(0f, 90f, 0f);
@@ -144,7 +144,7 @@ public static class GameScene
 		pet.tweenAlphaCDEnd = pet.tweenScaleCDEnd.gameObject.AddComponent<TweenAlpha>();
 		pet.tweenAlphaCDEnd.enabled = false;
 		TweenAlpha screenFade = Tween<TweenAlpha>("ScreenFade", ui);
-		screenFade.from = 0f; screenFade.to = 1f;
+		screenFade.from = 0f; screenFade.to = 1f; screenFade.duration = 2f;
 
 		// ---- scenery --------------------------------------------------------------------
 		GameObject background = Obj("Background");
@@ -354,11 +354,12 @@ public static class GameScene
 		return trans;
 	}
 
-	// A pet's body: an animator and a character controller whose bottom is 0.1 below its pivot.
+	// A pet's body on the Ignore Raycast layer: an animator and a character controller whose
+	// bottom is 0.1 below its pivot.
 	static GameObject Helper(string name, Vector3 position, float height)
 	{
 		GameObject go = Obj(name);
-		go.layer = PlayerLayer;
+		go.layer = IgnoreRaycastLayer;
 		go.transform.position = position;
 		go.transform.rotation = Facing;
 		go.AddComponent<Animator>();
