@@ -10,9 +10,16 @@ public class Award_Close : MonoBehaviour {
 
     public void Close_OnClick()
     {
-        if (!UserProperty.getInstance().IsVIP && PlayerProperty.LevelCounter > 0)
+        if (!UserProperty.getInstance().IsVIP)
         {
-            m_GitfPacks_GamObject.SetActive(true);
+            if (PlayerProperty.LevelCounter > 0)
+            {
+                m_GitfPacks_GamObject.SetActive(true);
+            }
+            else
+            {
+                m_Choose_GameObject.SetActive(true);
+            }
         }
         else
         {
