@@ -39,7 +39,6 @@ namespace UnityEngine
 	{
 		public TouchPhase phase;
 		public Vector2 position;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -51,15 +50,12 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 		public static int touchCount { get { return s_Touch.HasValue ? 1 : 0; } }
 		public static Touch GetTouch(int index)
 		{
 			if (!s_Touch.HasValue || index != 0) throw new ArgumentException("Index out of bounds.");
 			return s_Touch.Value;
 		}
-		public static bool GetMouseButtonDown(int button) { return button == 0 && s_Touch.HasValue && s_Touch.Value.phase == TouchPhase.Began; }
-		public static bool GetMouseButton(int button) { return button == 0 && s_Touch.HasValue; }
 
 		internal static void BeginFrame()
 		{
@@ -101,7 +97,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Host.Print("[Warning] " + message); }
 		public static void LogError(object message) { Host.Print("[Error] " + message); }
 	}
 
@@ -131,6 +126,5 @@ namespace UnityEngine
 			if (!s_Loaded.TryGetValue(path, out o)) s_Loaded[path] = o = new AudioClip { name = path };
 			return o;
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 }

@@ -89,7 +89,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg ?? DefaultOf(m.GetParameters()[0]) });
-				if (r is IEnumerator && (name == "Start" || anyArgs)) StartCoroutine(b, (IEnumerator)r, name);
+				if (r is IEnumerator && (name == "Start" || anyArgs)) StartCoroutine(b, (IEnumerator)r);
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
 			return true;
@@ -134,9 +134,9 @@ namespace UnityEngine
 
 		// ---- coroutines -----------------------------------------------------------------
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { m_Owner = owner, m_Root = routine, m_MethodName = methodName };
+			Coroutine c = new Coroutine { m_Owner = owner, m_Root = routine };
 			c.m_Stack.Push(routine);
 			s_Coroutines.Add(c);
 			Advance(c);
@@ -332,7 +332,7 @@ namespace UnityEngine
 					if (f.IsNotSerialized || f.IsInitOnly) continue;
 					if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					object v = f.GetValue(src);
-					if (Serializable(f.FieldType, engine)) f.SetValue(dst, Convert(v, map, engine));
+					if (Serializable(f.FieldType, engine)) f.SetValue(dst, Convert(v, map));
 				}
 		}
 
@@ -344,7 +344,7 @@ namespace UnityEngine
 			return t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t);
 		}
 
-		static object Convert(object v, Dictionary<Object, Object> map, bool engine)
+		static object Convert(object v, Dictionary<Object, Object> map)
 		{
 			if (v == null || v is string || v.GetType().IsValueType) return v;
 			Object o = v as Object;
@@ -353,14 +353,14 @@ namespace UnityEngine
 			if (a != null)
 			{
 				Array copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-				for (int i = 0; i < a.Length; i++) copy.SetValue(Convert(a.GetValue(i), map, engine), i);
+				for (int i = 0; i < a.Length; i++) copy.SetValue(Convert(a.GetValue(i), map), i);
 				return copy;
 			}
 			Type t = v.GetType();
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				IList list = (IList)Activator.CreateInstance(t);
-				foreach (object e in (IList)v) list.Add(Convert(e, map, engine));
+				foreach (object e in (IList)v) list.Add(Convert(e, map));
 				return list;
 			}
 			if (t.IsSerializable && !(v is Delegate) && !(v is IEnumerable))

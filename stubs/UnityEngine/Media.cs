@@ -44,7 +44,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		public bool mute;
-		public bool playOnAwake = true;
 		[NonSerialized] float m_Until = -1f;
 
 		public bool isPlaying { get { return clip != null && (loop ? m_Until >= 0f : Time.realtimeSinceStartup < m_Until); } }
@@ -74,15 +73,12 @@ namespace UnityEngine
 		public Material() { }
 		public Material(Material source) { color = source.color; renderQueue = source.renderQueue; mainTexture = source.mainTexture; }
 		public void SetTexture(string propertyName, Texture texture) { mainTexture = texture; }
-		public void SetColor(string propertyName, Color color) { this.color = color; }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return new[] { material }; } set { material = value.FirstOrDefault(); } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
@@ -104,11 +100,6 @@ namespace UnityEngine
 		public void Call(string methodName, params object[] args)
 		{
 			Host.Print("[AndroidJavaObject.Call] " + m_ClassName + "." + methodName + "(" + string.Join(", ", args.Select(a => a == null ? "null" : a.ToString())) + ")");
-		}
-		public ReturnType Call<ReturnType>(string methodName, params object[] args)
-		{
-			Call(methodName, args);
-			return default(ReturnType);
 		}
 		public void Dispose() { }
 	}

@@ -22,7 +22,6 @@ public class EventDelegate
 public class UIWidget : MonoBehaviour
 {
 	public Color color = Color.white;
-	public float alpha { get { return color.a; } set { color.a = value; } }
 }
 
 public class UILabel : UIWidget
@@ -39,7 +38,6 @@ public class UISprite : UIWidget
 public class UIButton : MonoBehaviour
 {
 	public string normalSprite, hoverSprite, pressedSprite, disabledSprite;
-	public bool isEnabled = true;
 }
 
 public class UIRoot : MonoBehaviour
@@ -83,7 +81,6 @@ public abstract class UITweener : MonoBehaviour
 	[NonSerialized] protected float m_Factor;
 	[NonSerialized] float m_Direction = 1f;
 
-	public float tweenFactor { get { return m_Factor; } }
 
 	public void ResetToBeginning()
 	{
