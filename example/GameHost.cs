@@ -45,7 +45,8 @@ public class GameHost
 				case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Host.Step(); break;
 				case "touch": Touch(words); break;
 				case "gui": Host.ClickGui(string.Join(" ", words.Skip(1))); Host.Step(); break;
-				case "type": Find(words[1]).GetComponent<UILabel>().text = string.Join(" ", words.Skip(2)); break;
+				case "type": Find<UILabel>(words[1]).text = string.Join(" ", words.Skip(2)); break;
+				case "slide": Find<UISlider>(words[1]).value = float.Parse(words[2]); Host.Step(); break;
 				case "show": Show(); break;
 				default: m_Out.WriteLine("unknown command: " + words[0]); break;
 			}
@@ -61,6 +62,13 @@ public class GameHost
 		GameObject go = GameObject.Find(name);
 		if (go == null) throw new ArgumentException("no active object " + name);
 		return go;
+	}
+
+	static T Find<T>(string name) where T : Component
+	{
+		T c = Find(name).GetComponent<T>();
+		if (c == null) throw new ArgumentException(name + " has no " + typeof(T).Name);
+		return c;
 	}
 
 	// What an NGUI button does: the object's method is called, then a frame passes.

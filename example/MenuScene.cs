@@ -241,6 +241,7 @@ public static class MenuScene
 		// Beside the UI: sounds, the Android messenger, the leaderboard, the test panels.
 		EffectSound effects = Comp<EffectSound>("EffectSound");
 		effects.gameObject.AddComponent<AudioSource>();
+		effects.gameObject.AddComponent<SoundPlayer>();   // effects off mutes the tap sound too
 		effects.tapSound = (AudioClip)Resources.Load("Sound/UI/Tap");
 		effects.UsePropSound = (AudioClip)Resources.Load(TagMessager.Path_Snd_Prop_UseProp);
 		effects.PauseSound = (AudioClip)Resources.Load("Sound/UI/Pause");

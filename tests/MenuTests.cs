@@ -147,7 +147,9 @@ public class MenuTests : GameTest
 		Assert.Equal(112, P.StarCount);
 		Assert.Contains("<character name=\"IdeaMore\" belong=\"True\"", Store);
 		Assert.True(Shown("Purchase_Success"));
-		Play("click Success_Close Close_OnClick", "click Arrow_Left_Pet Arrow_OnClick");
+		Play("click Success_Close Close_OnClick", "click Player_UpLevel UpLevel_OnClick");
+		Assert.Equal("主意多", Text("Role_Name"));   // the upgrade is for the role just bought
+		Play("click UpLevel_Close Close_OnClick", "click Arrow_Left_Pet Arrow_OnClick");
 		Assert.Equal("神鸟", Text("Pet_Name"));
 		Play("click Begin Begin_OnClick");
 		Assert.Equal("魔钻不足", SpriteOf("No_Enough"));
@@ -275,8 +277,8 @@ public class MenuTests : GameTest
 		Play("click Settings SoundEffect_OnClick", "click Settings Music_OnClick", "click Arrow_Left_Player Arrow_OnClick");
 		Assert.False(bgm.mute);
 		Assert.True(GameObject.Find("IdeaMore").GetComponent<AudioSource>().mute);
-		GameObject.Find("MusicVolume").GetComponent<UISlider>().value = 0.5f;   // a drag: the host has no slider command
-		Play("frames 1");
+		Play("click EffectSound Button_PlayTapSound", "slide MusicVolume 0.5");
+		Assert.True(GameObject.Find("EffectSound").GetComponent<AudioSource>().mute);
 		Assert.Equal(0.1f, bgm.volume, 3);
 	}
 

@@ -303,10 +303,12 @@ public class Player_Pet_Manager : MonoBehaviour
 	public void Update_Pet_Purchased(EPropPet p_Current_ID)
 	{
 		p_Pet_Purchased = UserProperty.getInstance().hasPet(p_Current_ID);
+		m_Pet_UpLevel_CS.SetRoleBaseInfo(p_Current_ID);
 	}
 
 	public void Update_Player_Purchased(EPropCharacter p_Current_ID)
 	{
 		p_Player_Purchased = UserProperty.getInstance().hasCharacter(p_Current_ID);
+		m_Player_UpLevel_CS.SetRoleBaseInfo(p_Current_ID);
 	}
 }
