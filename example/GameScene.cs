@@ -112,6 +112,9 @@ public static class GameScene
 		buy.cs_TweenScalePanel.enabled = false;
 		buy.go_PayDiamondPanel = payPanel;
 		buy.cs_PurchaseInterface = payUi;
+		Just_Close payClose = Comp<Just_Close>("PayDiamond_Close", payPanel);   // back to the revive offer
+		payClose.m_Close_GameObject = payPanel;
+		payClose.m_Open_GameObject = buyPanel;
 		messenger.gameSence_State = true;
 		messenger.daimondPan = payPanel;
 		messenger.revivedPan = buyPanel;
@@ -228,6 +231,7 @@ public static class GameScene
 		TrapSnowBall ball = snowBall.AddComponent<TrapSnowBall>();
 		ball.f_RollSpeed = 10f; ball.f_RotSpeed = 360f; ball.f_FallSpeed = 20f; ball.m_LayerMask = GroundMask;
 		ball.v_ShowPos = new Vector3(40f, 15f, 0f);
+		ball.m_iTrapID = TrapTypeID.HugeRock;   // a rolling ball knocks the player back
 
 		// ---- the player: PlayerInitManager spawns the chosen character --------------------
 		GameObject init = Obj("PlayerInitManager");

@@ -195,6 +195,21 @@ public class GameTests : GameTest
 	}
 
 	[Fact] // 17
+	public void UntappedTrapsBreakOnlyWhenTheInvincibilityTurns()
+	{
+		Profile(p => p.DiamondCount = 100000, seed: 1);
+		Start();
+		for (int i = 0; i < 450; i++)   // revived at each death
+		{
+			if (Shown("BuyDiamondPanel")) Play("click BuyDiamondPanel Revive");
+			bool invincible = Run.Invincible;
+			int broken = Run.BreakTrapCount;
+			Frames(1);
+			if (!invincible && !Run.Invincible && !Player.IsDead) Assert.Equal(broken, Run.BreakTrapCount);
+		}
+	}
+
+	[Fact] // 17
 	public void TapsBreakEachTrapClassFallTreeAndThornsOnlyWithTheGlove()
 	{
 		Profile(seed: 3);
@@ -241,6 +256,10 @@ public class GameTests : GameTest
 		Assert.InRange(ball.position.y, 14f, 15f);
 		Until(() => Player.IsDead, 120, "the ball rolls into the player");
 		Assert.InRange(ball.position.x, At.x - 5f, At.x + 5f);
+		float d = Run.Distance;
+		Frames(10);
+		Assert.Equal("FALL_2", State);
+		Assert.Equal(d, Run.Distance);   // the run stops
 	}
 
 	// Taps traps until a bubble comes up, then taps the bubble until it bursts.
@@ -389,6 +408,11 @@ public class GameTests : GameTest
 		Assert.InRange(Run.MoveSpeed, 30f, 34f);   // (a tenth faster each 15 s)
 		Assert.True(Run.Distance > 140f);   // 15 s at three and a half times the speed
 		Assert.Equal(700, P.StarCount);
+		Play("click PauseButton pauseGame", "click PausePanel Back2MainMenu", "frames 2");
+		Start("Sprint");
+		Play("frames 30", "click PauseButton pauseGame", "click PausePanel Back2MainMenu", "frames 2", "click Begin Begin_OnClick", "frames 3");
+		Assert.Equal("RUN", State);   // a quit mid-sprint leaves the bird away
+		Assert.False(Player.IsDead);
 	}
 
 	[Fact] // 21
@@ -472,6 +496,8 @@ public class GameTests : GameTest
 		string printed = Play("click Pay_3 Purchase_OnClick");
 		Assert.Contains("egamePay_Tool3", printed);   // asks the billing SDK, which never pays here
 		Assert.Equal(0, P.DiamondCount);
+		Play("click PayDiamond_Close Close_OnClick", "click BuyDiamondPanel Cancel");
+		Assert.True(Shown("DeadPanel"));
 	}
 
 	[Fact] // 23
@@ -493,9 +519,12 @@ public class GameTests : GameTest
 		Assert.Contains("<starCount>" + stars * 2 + "</starCount>", Store);
 		Assert.True(P.IsPropBagEmpty());
 		Assert.DoesNotContain(Enum.GetValues(typeof(EPropConsume)).Cast<EPropConsume>(), P.hasConsumeProp);
-		Play("click DeadPanelCtrl ToGameScene", "frames 1");
+		Play("click DeadPanelCtrl ToGameScene", "frames 20");
 		Assert.Equal("GameSence", Application.loadedLevelName);
 		Assert.Equal(stars * 2, P.StarCount);   // read back
+		float camY = Camera.main.transform.position.y;
+		Play("press ButtonJump", "frames 8");
+		Assert.True(Camera.main.transform.position.y > camY);   // the new run's camera follows
 		Play("click PauseButton pauseGame", "click PausePanel Back2MainMenu");
 		Assert.Equal("MainMenu_new", Application.loadedLevelName);
 	}
@@ -520,7 +549,7 @@ public class GameTests : GameTest
 	[Fact] // 24
 	public void NewPlayersGuideStepsThroughAndClearsTheFlag()
 	{
-		Profile(p => p.IsNewFish = true, seed: 2);
+		Profile(p => { p.IsNewFish = true; p.DiamondCount = 1000; }, seed: 2);
 		Start();
 		Assert.True(P.IsNewFish);
 		Until(() => Time.timeScale < 1f, 300, "the sprint ends: call the pet");
@@ -537,11 +566,12 @@ public class GameTests : GameTest
 		Until(() =>
 		{
 			JumpPits();
+			if (Shown("BuyDiamondPanel")) Play("click BuyDiamondPanel Revive");
 			TrapBase t = Ahead(45f);
 			if (t != null && t.transform.position.x > At.x + 15f && ++calm > 4) { calm = 0; Tap(t); }
 			return Time.timeScale < 1f;
 		}, 1500, "a bubble comes");
-		Until(() => { Tap(PropBubble.g_CurBubble.transform.position); return !PropBubble.g_CurBubble.gameObject.activeSelf; }, 10, "taps burst it");
+		Until(() => { Tap(PropBubble.g_CurBubble.transform.position); return !PropBubble.g_CurBubble.gameObject.activeSelf; }, 60, "taps burst it (once the last tap's shake passes)");
 		Play("key I", "key F");
 		Until(() => Time.timeScale < 1f, 300, "the bird comes");
 		Until(() => BirdCtrl.m_AIState == BirdEventType.Bird_FlyHight && Time.timeScale < 1f, 300, "flying: slide to steer");
@@ -570,5 +600,6 @@ public class GameTests : GameTest
 		Assert.Equal(y, Camera.main.transform.position.y);
 		Play("click BuyDiamondPanel Revive", "frames 30");   // Game_Normal: it follows again
 		Assert.InRange(Camera.main.transform.position.y - At.y, 10f, 16f);
+		Until(() => Run.MoveSpeed >= 30f, 60, "the run goes on after the pit");
 	}
 }

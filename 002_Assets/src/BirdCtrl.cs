@@ -75,6 +75,7 @@ public class BirdCtrl : MonoBehaviour
      void Awake()
     {
         m_bInGame = false;
+        m_AIState = BirdEventType.Bird_Leave;
         m_thisObject = gameObject;
         m_thisTrans = transform;
     }

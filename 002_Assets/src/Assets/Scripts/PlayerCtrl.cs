@@ -60,6 +60,7 @@ public class PlayerCtrl : CharacterCtrlBase
 		PlayerInitManager.InitUICtrl(m_uiCtrl);
 		this.m_fxCtrl = this.GetComponent<FXCtrl> ();
 		PlayerInitManager.InitFXCtrl(m_fxCtrl);
+		EventManager.SetGameEvent(GameEventType.Game_Normal);
 	}
 
 	protected override void Start(){

@@ -305,7 +305,7 @@ public class PlayerProperty : MonoBehaviour {
 		if (m_bSlowing) {
 			if(this.m_fMoveSpeed>0f){
 				PlayerManager.m_csPlayerProperty.m_fMoveSpeed-=60f*Time.deltaTime;
-			}else if(this.m_fMoveSpeed<0){
+			}else if(this.m_fMoveSpeed<=0){
 				PlayerManager.m_csPlayerProperty.m_fMoveSpeed=0;
 				m_bSlowing=false;
 			}

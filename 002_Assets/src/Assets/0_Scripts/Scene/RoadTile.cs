@@ -76,6 +76,7 @@ public class RoadTile : MonoBehaviour {
 				
 				TrapBase trap = m_arrTrapObjects[index].GetComponent<TrapBase>();	
 				trap.ReSetState();	//处理自身的属性[类型]
+				trap.RecordInvincible();
 			}
 		}
 	}

@@ -80,6 +80,12 @@ public abstract class TrapBase : MonoBehaviour {
         InvincibleCheckUpdate();
     }
 
+    /// <summary>放置时记录玩家此刻的无敌状态</summary>
+    public void RecordInvincible()
+    {
+        m_bOldInvincible = PlayerManager.m_csPlayerProperty.Invincible;
+    }
+
     void InvincibleCheckUpdate()
     {
         //玩家无敌状态检查
