@@ -101,6 +101,23 @@ public class GameHost
 
 	static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
 
+	// What the game's screen shows: the camera, the road and its scenery, the traps and bubbles to tap.
+	void ShowScreen()
+	{
+		Camera cam = Camera.main;
+		m_Out.WriteLine("camera at " + cam.transform.position);
+		m_Out.WriteLine("road: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<RoadTile>().OrderBy(t => t.transform.position.x)
+			.Select(t => new { t.name, s = cam.WorldToScreenPoint(t.m_trsCenterPos.position) }).Where(t => t.s.z > 0f)   // (not behind the camera)
+			.Select(t => string.Format("{0} at screen x {1:F0}", t.name.Replace("(Clone)", ""), t.s.x))) + "; scenery " + ViewManager.GetInstance().type);
+		foreach (Component c in UnityEngine.Object.FindObjectsOfType<TrapBase>().Cast<Component>().Concat(UnityEngine.Object.FindObjectsOfType<PropBubble>()))
+		{
+			Vector3 s = cam.WorldToScreenPoint(c.GetComponent<Collider>().bounds.center);
+			if (s.z > 0f && s.x >= 0f && s.x <= Screen.width && s.y >= 0f && s.y <= Screen.height)
+				m_Out.WriteLine(string.Format("  {0} at screen ({1:F0}, {2:F0})", c is PropBubble ? "bubble " + ((PropBubble)c).m_id
+					: "trap " + c.GetType().Name + (((TrapBase)c).m_iBreakCount <= 0 ? " (broken)" : ""), s.x, s.y));
+		}
+	}
+
 	public void Show()
 	{
 		m_Out.WriteLine("level: " + Application.loadedLevelName);
@@ -118,6 +135,7 @@ public class GameHost
 			object state = typeof(CharacterCtrlBase).GetField("m_AIState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(player);
 			m_Out.WriteLine(string.Format("player: {0} at {1}, state {2}, dead {3}, score {4}, distance {5:F1}, stars {6}, speed {7:F1}, invincible {8}",
 				player.name, player.transform.position, state, player.IsDead, pp.GetCurrScore(), pp.Distance, pp.StarCount, pp.MoveSpeed, pp.Invincible));
+			ShowScreen();
 		}
 		foreach (UILabel l in UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.enabled).OrderBy(l => Path(l.transform)))
 			m_Out.WriteLine("  label " + Path(l.transform) + ": " + l.text);
