@@ -77,6 +77,14 @@ public class GameTests : GameTest
 		return false;
 	}
 
+	// The road's tiles: distinct, each one tile length after the one before (no gap, no overlap).
+	static void RoadJoined()
+	{
+		RoadTile[] road = UnityEngine.Object.FindObjectsOfType<RoadTile>().OrderBy(t => t.transform.position.x).ToArray();
+		for (int i = 1; i < road.Length; i++)
+			Assert.Equal(road[i - 1].transform.position.x + road[i].m_fRoadLenght, road[i].transform.position.x, 2);
+	}
+
 	void Die()
 	{
 		Until(() => !Run.Invincible, 400, "the start's invincibility ends");
@@ -479,6 +487,7 @@ public class GameTests : GameTest
 		Assert.Equal("x10", Text("BuyDiamondNum"));
 		Assert.Equal("您的剩余钻石数量 : 30", Text("RestDiamond"));
 		Play("click BuyDiamondPanel Revive");
+		RoadJoined();
 		Assert.False(Player.IsDead);
 		Assert.Equal(20, P.DiamondCount);
 		Assert.Contains("<diamondCount>20</diamondCount>", Store);
@@ -486,6 +495,7 @@ public class GameTests : GameTest
 		Die();
 		Assert.Equal("x20", Text("BuyDiamondNum"));
 		Play("click BuyDiamondPanel Revive");
+		RoadJoined();
 		Assert.Equal(0, P.DiamondCount);
 		Die();
 		Assert.Equal("x40", Text("BuyDiamondNum"));

@@ -250,6 +250,15 @@ public class RoadPerfabs : MonoBehaviour
 	public static void RemoveRoadTile(GameObject ob)
 	{
 		ob.SetActive(false);
+		for (int i = 0; i < m_pfbRoadTileUsingPool.Count; i++)	// 回收到池子里，池子不会再交出路上的路块
+		{
+			ListPoolNode useNode = (ListPoolNode)m_pfbRoadTileUsingPool[i];
+			if (useNode.m_list.Contains(ob))
+			{
+				useNode.m_list.Remove(ob);
+				((ListPoolNode)m_pfbRoadTilePool[i]).m_list.Add(ob);
+			}
+		}
 	}
 
 	// TrapPool
