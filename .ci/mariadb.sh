@@ -8,9 +8,9 @@ ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
 SRC="$ROOT/002_Assets/src/Susan/SusanDBManager.cs"
 SQL="$ROOT/002_Assets/src/Susan/SusanDBManager.sql"
 
-# The code's own user and password, read from SusanDBManager.cs.
-DB_USER="$(sed -n 's/.*string id *= *"\([^"]*\)".*/\1/p' "$SRC" | head -n1)"
-DB_PWD="$(sed -n 's/.*string pwd *= *"\([^"]*\)".*/\1/p' "$SRC" | head -n1)"
+# The user and password SusanDBManager.cs connects with: its settings, else its defaults.
+DB_USER="${SUSAN_DB_USER:-$(sed -n 's/.*string id *=.*"\([^"]*\)";.*/\1/p' "$SRC" | head -n1)}"
+DB_PWD="${SUSAN_DB_PASSWORD:-$(sed -n 's/.*string pwd *=.*"\([^"]*\)";.*/\1/p' "$SRC" | head -n1)}"
 [ -n "$DB_USER" ] && [ -n "$DB_PWD" ] || { echo "mariadb.sh: cannot read id/pwd from $SRC" >&2; exit 1; }
 
 if ! command -v mariadbd >/dev/null 2>&1 || ! command -v mariadb >/dev/null 2>&1; then

@@ -156,8 +156,8 @@ public static class GameScene
 		ViewManager view = Comp<ViewManager>("ViewManager");
 		view.f_FarestDist = 400f; view.f_LeftEdgeX = -150f; view.f_RightEdgeX = 150f; view.f_BGMoveSpeed = 1f;
 		view.mtrl_Background = bgRenderer.material;
-		view.tex_BGForest = new Texture2D { name = "bg_forest" };
-		view.tex_BGSnow = new Texture2D { name = "bg_snow" };
+		view.tex_BGForest = new Texture2D(1, 1) { name = "bg_forest" };
+		view.tex_BGSnow = new Texture2D(1, 1) { name = "bg_snow" };
 		view.arrTransForest = Scenery("CloseView_Forest", "Tree");
 		view.arrTransSnow = Scenery("CloseView_Snow", "SnowPine");
 		RoadViewCtrl far = Comp<RoadViewCtrl>("RoadViewCtrl");
@@ -219,8 +219,8 @@ public static class GameScene
 		birdCtrl.cs_TweenAlphaScreen = screenFade;
 		birdCtrl.render_Background = bgRenderer;
 		birdCtrl.go_Background = background;
-		birdCtrl.mtrl_Ground = new Material { name = "ground" };
-		birdCtrl.mtrl_Sky = new Material { name = "sky" };
+		birdCtrl.mtrl_Ground = new Material(bgRenderer.material) { name = "ground" };
+		birdCtrl.mtrl_Sky = new Material(bgRenderer.material) { name = "sky" };
 
 		GameObject snowBall = Obj("SnowBall");
 		snowBall.tag = "Traps";
@@ -319,11 +319,7 @@ public static class GameScene
 			item.AddComponent<UISprite>().spriteName = ((int)id).ToString();
 			item.AddComponent<PropItem>().m_id = id;
 			if (id != PropTypeID.Bone && id != PropTypeID.Hat && id != PropTypeID.GoldenWing)
-			{
-				TweenPosition fly = item.AddComponent<TweenPosition>();
-				fly.to = new Vector3(-560f, -300f, 0f);
-				fly.duration = 0.5f;
-			}
+				item.AddComponent<PropAutoCollect_NGUI>();
 			pb.go_Prop = item;
 			pools.m_arrPfbBubble[i] = b;
 		}

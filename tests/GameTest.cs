@@ -25,7 +25,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	// Static fields back to their defaults, then each type's static initializer again.
-	static void ResetStatics(Assembly assembly)
+	protected static void ResetStatics(Assembly assembly)
 	{
 		foreach (Type t in assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
 		{

@@ -253,6 +253,23 @@ public class GameTests : GameTest
 	}
 
 	[Fact] // 17
+	public void OneTapBreaksOnlyTheTrapUnderIt()
+	{
+		Profile(seed: 3);
+		Start();
+		TrapBase trap = null;
+		Until(() => (trap = Ahead(40f)) != null && trap.transform.position.x > At.x + 15f, 200, "a trap");
+		// another trap where the tap's right-hand ray (a tenth of the screen to the right) would hit
+		TrapBase other = Traps.First(t => t != trap && t.m_iBreakCount > 0);
+		Vector3 s = Camera.main.WorldToScreenPoint(trap.transform.position);
+		other.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(s.x + Screen.width * 0.1f, s.y, s.z));
+		int before = trap.m_iBreakCount, count = other.m_iBreakCount;
+		Tap(trap);
+		Assert.True(trap.m_iBreakCount < before);
+		Assert.Equal(count, other.m_iBreakCount);
+	}
+
+	[Fact] // 17
 	public void SnowBallRollsInOnKeyG()
 	{
 		Profile(seed: 8);
@@ -299,7 +316,9 @@ public class GameTests : GameTest
 		Assert.Equal(0.1f, Run.PropRateAdd);
 		PropBubble bubble = BurstABubble();
 		PropTypeID id = bubble.m_id;
-		Assert.NotNull(GameObject.Find("Prop_" + id).GetComponent<TweenPosition>());   // (this seed's first bubble: a bag prop)
+		TweenPosition fly = GameObject.Find("Prop_" + id).GetComponent<TweenPosition>();   // (this seed's first bubble: a bag prop)
+		Assert.Equal(GameObject.Find("BagProp_0").transform.position, fly.to);   // flies to the first free slot
+		Assert.Equal(0.5f, fly.duration);
 		Assert.Equal((int)id, P.BagPorps[0]);
 		Play("frames 20", "click Prop_" + id + " PropFunction");
 		Assert.True(P.IsPropBagEmpty());
@@ -316,6 +335,8 @@ public class GameTests : GameTest
 		Play("click BagProp_3 playerBagPropUse");
 		Assert.True(Playing("Sound/Prop/PROP_IceBoll"));
 		Assert.False(GameObject.Find("BagProp_3").GetComponent<UISprite>().enabled);
+		Play("click BagProp_3 playerBagPropUse");   // a used slot uses nothing more
+		Assert.Equal((int)PropTypeID.Telescope, P.BagPorps[2]);
 		Play("click BagProp_2 playerBagPropUse");
 		Assert.True(Run.Magneticable);
 		Play("click BagProp_1 playerBagPropUse");
@@ -588,6 +609,16 @@ public class GameTests : GameTest
 		Until(() => !P.IsNewFish, 200, "the guide ends");
 		Assert.Contains("<isNewFish>False</isNewFish>", Store);
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<NewFishGuider>());
+	}
+
+	[Fact] // 25
+	public void SafeGameEventClearsTheTrapsAhead()
+	{
+		Profile(seed: 1);
+		Start();
+		EventManager.SetGameEvent(GameEventType.Game_Safe);
+		Frames(120);
+		Assert.DoesNotContain(Traps, t => t.transform.position.x > At.x);
 	}
 
 	[Fact] // 25

@@ -20,4 +20,20 @@ public class SusanDBManagerTests : GameTest
         Assert.Equal(top, again.MaxScore);
         SusanDBManager.Destroy();
     }
+
+    [Fact]
+    public void ConnectsWithTheCredentialsOfItsSettings()
+    {
+        Environment.SetEnvironmentVariable("SUSAN_DB_PASSWORD", "not-the-password");
+        try
+        {
+            ResetStatics(typeof(SusanDBManager).Assembly);
+            Exception e = Assert.Throws<Exception>(() => SusanDBManager.Instance());
+            Assert.Contains("服务器连接失败", e.Message);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("SUSAN_DB_PASSWORD", null);
+        }
+    }
 }

@@ -61,7 +61,6 @@ namespace UnityEngine
 	public class Texture : Object { }
 	public class Texture2D : Texture
 	{
-		public Texture2D() { }
 		public Texture2D(int width, int height) { }
 	}
 
@@ -70,7 +69,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public int renderQueue = 2000;
 		public Texture mainTexture;
-		public Material() { }
+		internal Material() { }
 		public Material(Material source) { color = source.color; renderQueue = source.renderQueue; mainTexture = source.mainTexture; }
 		public void SetTexture(string propertyName, Texture texture) { mainTexture = texture; }
 	}

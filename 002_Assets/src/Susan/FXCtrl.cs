@@ -153,7 +153,8 @@ public class FXCtrl : MonoBehaviour
     public void InvincibleEffect(bool open)
     {
         m_EffectInvincible.SetActive(open);
-        Instantiate(m_EffectInvinciblePower, transform.position, Quaternion.identity);
+        if (open)
+            Instantiate(m_EffectInvinciblePower, transform.position, Quaternion.identity);
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ public class NewFishGuider : MonoBehaviour {
 	void GuideJump()
 	{
 		Debug.Log(m_iStepCounter);
-		if( m_iStepCounter == 3 )
+		if( m_iStepCounter == 3 && m_bTrapCome )
 		{
 			m_bGuideJump = true;
 		}

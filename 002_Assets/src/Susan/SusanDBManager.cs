@@ -9,8 +9,8 @@ public class SusanDBManager {
 	
 	
     private static string host= Environment.GetEnvironmentVariable("SUSAN_DB_HOST") ?? "172.17.73.74";
-    private static string id= "root";
-    private static string pwd= "YOUR_DB_PASSWORD";
+    private static string id= Environment.GetEnvironmentVariable("SUSAN_DB_USER") ?? "root";
+    private static string pwd= Environment.GetEnvironmentVariable("SUSAN_DB_PASSWORD") ?? "YOUR_DB_PASSWORD";
     private static string database= "db_susanrun";
 	
 	private static SusanDBManager	m_Instance	= null;

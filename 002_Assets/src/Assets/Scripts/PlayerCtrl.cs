@@ -216,7 +216,7 @@ public class PlayerCtrl : CharacterCtrlBase
 				m_iJumpCount=0;
 			}
 			if (!this.m_bGround || this.m_bDead) {
-				if(m_iJumpCount==0){
+				if(m_iJumpCount==0 || this.m_bDead){
 					return;
 				}
 			}

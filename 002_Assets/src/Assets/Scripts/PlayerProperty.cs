@@ -394,6 +394,7 @@ public class PlayerProperty : MonoBehaviour {
 	//磁性
 	public void SetMagnetic(float sec){
 		m_fMagneticTime=sec;
+		m_fMagneticTimer=0;
 		m_bMagnetic=true;
 		PlayerManager.m_csPlayerCtrl.EffectCtrl.MagenticEffect (true);
 	}

@@ -73,7 +73,7 @@ public class PlayerProps : MonoBehaviour {
 		if(!isHitCenter){
 			isHitLeft = Physics.Raycast (csRayLeft.origin, csRayLeft.direction, out hitLeft, 100, hitMask);
 		}   
-		if(!isHitLeft){
+		if(!isHitCenter && !isHitLeft){
 			isHitRight = Physics.Raycast (csRayRight.origin, csRayRight.direction, out hitRight, 100, hitMask);
 		}
 		if (isHitCenter) {

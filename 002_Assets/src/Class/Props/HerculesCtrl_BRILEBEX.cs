@@ -64,7 +64,7 @@ public class HerculesCtrl_BRILEBEX : MonoBehaviour
 		}
 		else
 		{
-			if (Input.GetKeyDown(KeyCode.Space))
+			if (!m_b_Jumping && Input.GetKeyDown(KeyCode.Space))
 			{
 				Jump();
 			}

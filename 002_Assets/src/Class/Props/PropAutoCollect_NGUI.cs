@@ -7,6 +7,12 @@ public class PropAutoCollect_NGUI : MonoBehaviour
         GameObject	go_Prop = NGUITools.AddChild(root, pfbProp);
 		go_Prop.transform.position = beginPos;
 		
+		PropAutoCollect_NGUI autoCollect = go_Prop.GetComponent<PropAutoCollect_NGUI>();
+		if (autoCollect != null)
+		{
+			autoCollect.init(beginPos, endPos, duration);
+		}
+		
 		PropItem propItem = go_Prop.GetComponent<PropItem>();
 		if (propItem != null)
 		{
@@ -17,8 +23,8 @@ public class PropAutoCollect_NGUI : MonoBehaviour
     
 	public void init(Vector3 beginPos, Vector3 endPos, float duration)
 	{
-		TweenPosition tp = null;
-		if (gameObject.GetComponent<TweenPosition>() == null)
+		TweenPosition tp = gameObject.GetComponent<TweenPosition>();
+		if (tp == null)
 		{
 			tp = gameObject.AddComponent<TweenPosition>();
 		}

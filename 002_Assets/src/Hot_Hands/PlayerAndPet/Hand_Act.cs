@@ -30,11 +30,11 @@ public class Hand_Act : MonoBehaviour {
             m_Direction = new Vector3(0, 0, -1);
         }
 
-        if (m_Hand_Transform.eulerAngles.z >= 30 && m_Hand_Transform.eulerAngles.z <= 35)
+        if (m_Hand_Transform.eulerAngles.z >= 30 && m_Hand_Transform.eulerAngles.z < 180)
         {
             m_Change = false;
         }
-        else if (m_Hand_Transform.eulerAngles.z >= -2 && m_Hand_Transform.eulerAngles.z <= 2)
+        else if (m_Hand_Transform.eulerAngles.z >= 180 || m_Hand_Transform.eulerAngles.z <= 2)
         {
             m_Change = true;
         }

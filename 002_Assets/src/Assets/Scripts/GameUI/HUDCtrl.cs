@@ -22,7 +22,7 @@ public class HUDCtrl : MonoBehaviour
 	{
 		if (m_PlayerProperty != null)
 		{
-            int currScore = (int)Mathf.Lerp(int.Parse(label_Score.text), m_PlayerProperty.GetCurrScore() , 1.0F * Time.deltaTime);
+            int currScore = Mathf.CeilToInt(Mathf.Lerp(int.Parse(label_Score.text), m_PlayerProperty.GetCurrScore() , 1.0F * Time.deltaTime));
             label_Score.text = currScore.ToString();
 			label_StarCount.text = m_PlayerProperty.StarCount.ToString();
 			label_DiamondCount.text = UserProperty.getInstance().DiamondCount.ToString();

@@ -34,6 +34,7 @@ public class Props : MonoBehaviour {
 
 		// 在person中的道具用到的个数 + 1
 		UserProperty.getInstance().UseProp(BagNum);
+		PropID = -1;
 
 		// Icon
 		m_UIS.enabled = false;

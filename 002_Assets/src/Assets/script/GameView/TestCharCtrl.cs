@@ -11,6 +11,6 @@ public class TestCharCtrl : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        m_csCharacterCtrl.SimpleMove(Vector3.right * 0.001f * Time.deltaTime);
+        m_csCharacterCtrl.SimpleMove(Vector3.right * 0.001f);
 	}
 }

@@ -20,6 +20,9 @@ public class EventManager : MonoBehaviour
                 break;
 
             case GameEventType.Game_Safe:
+                {
+                    EventGameSafe();
+                }
                 break;
 
         }

@@ -74,21 +74,25 @@ public class WebManager : MonoBehaviour
     IEnumerator UploadScore_Task(string name, int score)
     {
         string cmd = serverPath + "/insert" + "?" + "name=" + WWW.EscapeURL(name ?? "") + "&" + "score" + "="+ score;
-        WWW webResult = new WWW(cmd);
-        yield return webResult;
+        using (WWW webResult = new WWW(cmd))
+        {
+            yield return webResult;
+        }
     }
 
     IEnumerator DownloadScore_Task()
     {
         string cmd = serverPath + "/select";
-        WWW webResult = new WWW(cmd);
-        yield return webResult;
+        using (WWW webResult = new WWW(cmd))
+        {
+            yield return webResult;
 
-        JsonData data = JsonMapper.ToObject(webResult.text);
+            JsonData data = JsonMapper.ToObject(webResult.text);
 
-        readData(data);
-        m_bHasData = true;
-        my_rank.Update_Rank();
+            readData(data);
+            m_bHasData = true;
+            my_rank.Update_Rank();
+        }
     }
 
     void readData(JsonData data)
