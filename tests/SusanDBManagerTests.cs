@@ -24,6 +24,7 @@ public class SusanDBManagerTests : GameTest
     [Fact]
     public void ConnectsWithTheCredentialsOfItsSettings()
     {
+        string password = Environment.GetEnvironmentVariable("SUSAN_DB_PASSWORD");
         Environment.SetEnvironmentVariable("SUSAN_DB_PASSWORD", "not-the-password");
         try
         {
@@ -33,7 +34,7 @@ public class SusanDBManagerTests : GameTest
         }
         finally
         {
-            Environment.SetEnvironmentVariable("SUSAN_DB_PASSWORD", null);
+            Environment.SetEnvironmentVariable("SUSAN_DB_PASSWORD", password);
         }
     }
 }
