@@ -323,10 +323,6 @@ public class BirdCtrl : MonoBehaviour
         PlayerManager.m_csPlayerProperty.SetInvincible(8f);
         
 
-        Vector3 posT = m_transTarget.position;
-
-        posT.y = 15f;
-
         m_transTarget.position = m_vSafePoint;
         
         m_thisTrans.position = m_transTarget.position;
@@ -416,8 +412,7 @@ public class BirdCtrl : MonoBehaviour
     /// </summary>
     void ctrlByPlayer()
     {
-        Vector3 vec = new Vector3();
-        vec = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 41.2f));
+        Vector3 vec = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 41.2f));
         vec.x = m_vFlyPos.x;
         vec.y = Mathf.Clamp(vec.y, m_bes.m_fMinHight, m_bes.m_fMaxHight);
         vec.z = m_vFlyPos.z;

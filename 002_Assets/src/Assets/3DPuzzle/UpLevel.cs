@@ -370,9 +370,7 @@ public class UpLevel : MonoBehaviour {
 		// 升级 - 需要的星币数量
 		m_NeedStar.text = UserProperty.getInstance().promoteCharacter_NeedStar(_Current_PlayerID).ToString();
 		
-		int m_currrentLevel = UserProperty.getInstance().currentCharacter_Level(_Current_PlayerID);
-		
-		return m_currrentLevel;
+		return UserProperty.getInstance().currentCharacter_Level(_Current_PlayerID);
 
 	}
 	
@@ -411,9 +409,7 @@ public class UpLevel : MonoBehaviour {
 		//升级 - 需要的星币数量
 		m_NeedStar.text = UserProperty.getInstance().promotePet_NeedStar(m_Current_PetID).ToString();
 
-		int m_currrentLevel = UserProperty.getInstance().currentPet_Level(m_Current_PetID);
-
-		return m_currrentLevel;
+		return UserProperty.getInstance().currentPet_Level(m_Current_PetID);
 	}
 
 	// 人物升级限制

@@ -423,8 +423,7 @@ public class PlayerCtrl : CharacterCtrlBase
 	/// </summary>
 	/// <returns></returns>
 	private bool isCollideWall(){
-		bool isCollideWall = RaycastFront (this.trans_CheckWall, 2f);
-		return isCollideWall;
+		return RaycastFront (this.trans_CheckWall, 2f);
 	}
 
 	/// <summary>

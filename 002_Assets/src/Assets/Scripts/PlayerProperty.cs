@@ -4,9 +4,9 @@ using System.Collections.Generic;
 public class PlayerProperty : MonoBehaviour {
 
 	/// <summary>
-	/// The level speed.
+	/// The score weight of a broken trap.
 	/// </summary>
-	public const int   LevelSpeed= 30;  //障碍物的积分权重
+	public const int   TrapScoreWeight= 30;  //障碍物的积分权重
 	static public int   LevelCounter=0;	
 
     float m_fDistance;
@@ -279,7 +279,7 @@ public class PlayerProperty : MonoBehaviour {
 
 	//得到当前积分
 	public int GetCurrScore(){
-		return m_iStarCount*10+m_iBreakTrapCount*LevelSpeed+(int)m_fDistance*15;//障碍物权重30，星星权重10，距离权重15
+		return m_iStarCount*10+m_iBreakTrapCount*TrapScoreWeight+(int)m_fDistance*15;//障碍物权重30，星星权重10，距离权重15
 	}
 	
 	//增加星星

@@ -30,23 +30,23 @@ public class Pet_Name : MonoBehaviour {
             {
                 m_Pet = EPropPet.Hercules;
             }
-            else if((int)m_Pet >= (int)EPropPet.Hercules && (int)m_Pet < (int)EPropPet.GodBird)
+            else if(m_Pet >= EPropPet.Hercules && m_Pet < EPropPet.GodBird)
             {
                 m_Pet = (EPropPet)((int)m_Pet + 1);
             }
         }
         if (!_Is_Left)
         {
-            if ((int)m_Pet > (int)EPropPet.Hercules && (int)m_Pet <= (int)EPropPet.GodBird)
+            if (m_Pet > EPropPet.Hercules && m_Pet <= EPropPet.GodBird)
             {
                 m_Pet = (EPropPet)((int)m_Pet - 1);
             }
-            else if ((int)m_Pet == (int)EPropPet.Hercules)
+            else if (m_Pet == EPropPet.Hercules)
             {
                 m_Pet = EPropPet.GodBird;
             }
         }
-        if ((int)m_Pet == (int)EPropPet.Hercules)
+        if (m_Pet == EPropPet.Hercules)
         {
             m_Pet_Name.text = m_Hercules;
         }

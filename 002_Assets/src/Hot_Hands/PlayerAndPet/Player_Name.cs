@@ -30,23 +30,23 @@ public class Player_Name : MonoBehaviour {
             {
                 m_Player = EPropCharacter.Susan;
             }
-            else if ((int)m_Player >= (int)EPropCharacter.Susan && (int)m_Player < (int)EPropCharacter.SnowWhite)
+            else if (m_Player >= EPropCharacter.Susan && m_Player < EPropCharacter.SnowWhite)
             {
                 m_Player = (EPropCharacter)((int)m_Player + 1);
             }
         }
         else
         {
-            if ((int)m_Player == (int)EPropCharacter.Susan)
+            if (m_Player == EPropCharacter.Susan)
             {
                 m_Player = EPropCharacter.SnowWhite;
             }
-            else if ((int)m_Player > (int)EPropCharacter.Susan && (int)m_Player <= (int)EPropCharacter.SnowWhite)
+            else if (m_Player > EPropCharacter.Susan && m_Player <= EPropCharacter.SnowWhite)
             {
                 m_Player = (EPropCharacter)((int)m_Player - 1);
             }
         }
-        if ((int)m_Player == (int)EPropCharacter.Susan)
+        if (m_Player == EPropCharacter.Susan)
         {
             m_Player_Name.text = m_Susan;
         }

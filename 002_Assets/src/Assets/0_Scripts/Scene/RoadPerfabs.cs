@@ -174,9 +174,9 @@ public class RoadPerfabs : MonoBehaviour
 
     public void CreateBubble(Transform trans)
     {
-		float percentForPet = (float)Random.Range(0, 100);
+		float randomPercent = Random.Range(0, 100);
         float percentForProp = (UserProperty.getInstance().CurCharacter.GetPropRate + PlayerManager.m_csPlayerProperty.PropRateAdd) * 100;
-        if (percentForPet < percentForProp)
+        if (randomPercent < percentForProp)
         {
             int indexRandom = Random.Range(0, m_arrPfbBubble.Length);
             bool bIsNext = false;
@@ -190,7 +190,7 @@ public class RoadPerfabs : MonoBehaviour
                 {
                     indexRandom = (indexRandom + 1) % m_arrPfbBubble.Length;
                     bIsNext = true;
-                    go.transform.position = new Vector3(-10, -10, -100);
+                    go.transform.position = m_DefaultPos;
                 }
             }
             else if (pet == EPropPet.Hercules)
@@ -199,7 +199,7 @@ public class RoadPerfabs : MonoBehaviour
                 {
                     indexRandom = (indexRandom + 1) % m_arrPfbBubble.Length;
                     bIsNext = true;
-                    go.transform.position = new Vector3(-10, -10, -100);
+                    go.transform.position = m_DefaultPos;
                 }
             }
 			

@@ -67,7 +67,7 @@ public class RoadTile : MonoBehaviour {
 		{
 			if (m_barrEnablePos[index] == true)
 			{
-				int indexRandom = Random.Range(0, 8);	//获取随机数[0, 障碍物个数)
+				int indexRandom = Random.Range(0, GameProperty.GAME_TRAPS_COUNT);	//获取随机数[0, 障碍物个数)
 				
 				m_arrTrapObjects[index] = RoadPerfabs.GetTrapObject(indexRandom);	//给障碍物对象赋值
 				

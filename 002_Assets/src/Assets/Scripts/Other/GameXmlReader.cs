@@ -97,7 +97,7 @@ public class GameXmlReader
 		isVIP.InnerText = System.Convert.ToString(System.Convert.ToString(userProperty.IsVIP));
 		
 		XmlElement isNewFish = (XmlElement)element.SelectSingleNode(m_strIsNewFish);
-		isNewFish.InnerText = System.Convert.ToString(System.Convert.ToString(userProperty.IsNewFish));
+		isNewFish.InnerText = System.Convert.ToString(userProperty.IsNewFish);
 		
 		XmlElement bagProps = (XmlElement)element.SelectSingleNode(m_strBagProps);
 		int bagPropIndex = 0;
@@ -357,7 +357,7 @@ public class GameXmlReader
 
 			userProperty.AllCharacters[name] = new LevelStruct(isBelong, level, chipNum);
 			allCharactersIndex ++;
-			if(allCharactersIndex == 3)
+			if(allCharactersIndex == Character.CHARACTER_NUMBER)
 			{
 				break;
 			}
@@ -378,7 +378,7 @@ public class GameXmlReader
             userProperty.AllPets[name] = new LevelStruct(isBelong, level, chipNum);
 
             allPetsIndex++;
-            if (allPetsIndex == 4)
+            if (allPetsIndex == Pet.PET_NUMBER)
             {
                 break;
             }

@@ -27,7 +27,7 @@ public class UICtrl : MonoBehaviour {
         if (uiCtrl.lsn_ButtonJump == null)
         {
             uiCtrl.lsn_ButtonJump = lsn_ButtonJump;
-            uiCtrl.lsn_ButtonJump.onPress += new UIEventListener.BoolDelegate(uiCtrl.OnJumpPress);
+            uiCtrl.lsn_ButtonJump.onPress += uiCtrl.OnJumpPress;
         }
     }
 

@@ -19,13 +19,13 @@ public class UserProperty
     private EPropCharacter m_eCurCharacter;
     private EPropPet m_eCurPet;
 
-    private Dictionary<EPropCharacter, LevelStruct> m_MapCharacter = new Dictionary<EPropCharacter, LevelStruct>(3);
-    private bool[] m_bArrCharacter = new bool[3];
+    private Dictionary<EPropCharacter, LevelStruct> m_MapCharacter = new Dictionary<EPropCharacter, LevelStruct>(Character.CHARACTER_NUMBER);
+    private bool[] m_bArrCharacter = new bool[Character.CHARACTER_NUMBER];
 
-    private Dictionary<EPropPet, LevelStruct> m_MapPet = new Dictionary<EPropPet, LevelStruct>(4);
-    private bool[] m_bArrPet = new bool[4];
+    private Dictionary<EPropPet, LevelStruct> m_MapPet = new Dictionary<EPropPet, LevelStruct>(Pet.PET_NUMBER);
+    private bool[] m_bArrPet = new bool[Pet.PET_NUMBER];
 
-    private bool[] m_bArrConsumeProp = new bool[7];
+    private bool[] m_bArrConsumeProp = new bool[ConsumeProp.CONSUME_PROP_NUM];
 
     private IFunctionProp[] m_ArrAllProps;
 
@@ -33,9 +33,9 @@ public class UserProperty
 
     private Pet m_Pet;
 
-    private static int[] m_iarrBagPorps = new int[4];
+    private static int[] m_iarrBagPorps = new int[GameProperty.PLAYER_BAG_PROPS_LIMIT_MAX];
 
-    private static int[,] m_iarrAllProps = new int[9, 2];
+    private static int[,] m_iarrAllProps = new int[GameProperty.GAME_PROPS_COUNT, 2];
 
     private static UserProperty m_csUserProperty = null;
     public static UserProperty getInstance()
@@ -138,7 +138,7 @@ public class UserProperty
 
     public bool IsPropBagEmpty()
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < GameProperty.PLAYER_BAG_PROPS_LIMIT_MAX; i++)
         {
             if (m_iarrBagPorps[i] != -1)
             {
@@ -150,7 +150,7 @@ public class UserProperty
 
     public bool IsPropBagFull()
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < GameProperty.PLAYER_BAG_PROPS_LIMIT_MAX; i++)
         {
             if (m_iarrBagPorps[i] == -1)
             {
@@ -166,7 +166,7 @@ public class UserProperty
         get
         {
             int iReturn = -1;
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < GameProperty.PLAYER_BAG_PROPS_LIMIT_MAX; i++)
             {
                 if (m_iarrBagPorps[i] == -1)
                 {
@@ -212,7 +212,7 @@ public class UserProperty
             {
                 m_iarrBagPorps[i - 1] = m_iarrBagPorps[i];
             }
-            for (int i = iEnd; i != 4; i++)
+            for (int i = iEnd; i != GameProperty.PLAYER_BAG_PROPS_LIMIT_MAX; i++)
             {
                 m_iarrBagPorps[i] = -1;
             }
@@ -459,8 +459,7 @@ public class UserProperty
     {
         if (!IsRegisterToday)
         {
-            int count = (m_iRegisterCount + 1) % 7;
-            m_iRegisterCount = count;
+            m_iRegisterCount = (m_iRegisterCount + 1) % 7;
             m_dateLastRegisterDay = System.DateTime.Now;
             GameXmlReader.getInstance().updateUserProperty(m_csUserProperty);
             return true;
@@ -532,12 +531,12 @@ public class UserProperty
     //private
     private void Awake()
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < GameProperty.PLAYER_BAG_PROPS_LIMIT_MAX; i++)
         {
             m_iarrBagPorps[i] = -1;
         }
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < GameProperty.GAME_PROPS_COUNT; i++)
         {
             m_iarrAllProps[i, 0] = i + 1;
             m_iarrAllProps[i, 1] = 3;
@@ -545,7 +544,7 @@ public class UserProperty
 
         foreach (EPropCharacter id in Enum.GetValues(typeof(EPropCharacter)))
         {
-            if ((int)id == 0)
+            if (id == EPropCharacter.Susan)
             {
                 m_MapCharacter.Add(id, new LevelStruct(true, 0, 10));
             }
