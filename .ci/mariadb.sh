@@ -5,8 +5,8 @@
 set -euo pipefail
 
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
-SRC="$ROOT/002_Assets/src/Susan/SusanDBManager.cs"
-SQL="$ROOT/002_Assets/src/Susan/SusanDBManager.sql"
+SRC="$ROOT/Assets/Susan/SusanDBManager.cs"
+SQL="$ROOT/Assets/Susan/SusanDBManager.sql"
 
 # The user and password SusanDBManager.cs connects with: its settings, else its defaults.
 DB_USER="${SUSAN_DB_USER:-$(sed -n 's/.*string id *=.*"\([^"]*\)";.*/\1/p' "$SRC" | head -n1)}"
